@@ -1,0 +1,34 @@
+// Stand-in for AdMob's interstitial: loading always succeeds and showing prints a line. It is not AdMob
+// and shows no ad.
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdRequest
+    {
+        public class Builder
+        {
+            public AdRequest Build() => new AdRequest();
+        }
+    }
+
+    public class InterstitialAd
+    {
+        private readonly string adUnitId;
+        private bool loaded;
+
+        public InterstitialAd(string adUnitId)
+        {
+            this.adUnitId = adUnitId;
+        }
+
+        public void LoadAd(AdRequest request)
+        {
+            loaded = true;
+        }
+
+        public bool IsLoaded() => loaded;
+
+        public void Show() => Console.WriteLine("Interstitial ad shown: " + adUnitId);
+    }
+}
