@@ -180,7 +180,7 @@ BossBool = true;
 ObscuredPrefs.SetBool("BossEnabled", BossBool);
 CreatureLevelInt = 0;
 ObscuredPrefs.SetInt("EnemyLevel", CreatureLevelInt);
-MaxHpEnemy = Convert.ToDouble(Hp[LevelInt - 1])*4.023;
+MaxHpEnemy = Convert.ToDouble(Hp[LevelInt - 2])*4.023;
 CurrentHpEnemy = MaxHpEnemy;
 HpSlider.value = (float)(CurrentHpEnemy/MaxHpEnemy);
 EnemyLevelLabel.text = "Master";
