@@ -103,21 +103,17 @@ namespace Example
             Enemy.OnPress();
         }
 
-        // A button takes a click only while it and its window are shown; a frame follows, as after a tap.
-        public void PressAd()
-        {
-            if (Menu.AdsWindow.activeSelf && Ads.StoreButton.activeSelf)
-            {
-                Ads.ShowRewardedAd();
-            }
-            Wait(FrameTime);
-        }
+        public void PressAd() => PressInStore(Ads.StoreButton, Ads.ShowRewardedAd);
 
-        public void PressBuy()
+        public void PressBuy() => PressInStore(Menu.ClampAttackButton, Enemy.BuyClampAttack);
+
+        // A button in the store window takes a click only while it and the window are shown; a frame
+        // follows, as after a tap.
+        private void PressInStore(GameObject button, Action click)
         {
-            if (Menu.AdsWindow.activeSelf && Menu.ClampAttackButton.activeSelf)
+            if (Menu.AdsWindow.activeSelf && button.activeSelf)
             {
-                Enemy.BuyClampAttack();
+                click();
             }
             Wait(FrameTime);
         }
