@@ -252,8 +252,8 @@ HpSlider.value = (float)(CurrentHpEnemy/MaxHpEnemy);
 }
 public void ShowDd()
 {
-// Fury starts only when the tap counter equals _taptodd exactly. It then doubles damage for 10 s.
-if (BonusDamageInt == _taptodd)
+// Fury starts once the tap counter reaches _taptodd. It then doubles damage for 10 s.
+if (BonusDamageInt >= _taptodd)
 {
 Ddbool = true;
 _dDtime -= 1*Time.deltaTime;

@@ -109,6 +109,14 @@ namespace Tests
             scene.Wait(10.1);
             Assert.False(scene.Enemy.FurySprite.enabled);
             Assert.Equal("1", scene.Enemy.TapDamageLabel.text);
+            for (var i = 0; i < 999; i++)
+            {
+                scene.Tap();
+            }
+            // A second touch in the frame of the thousandth tap takes the count past 1000 before Update.
+            scene.Enemy.OnClick();
+            scene.Tap();
+            Assert.True(scene.Enemy.FurySprite.enabled);
         }
 
         [Fact]
