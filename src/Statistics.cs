@@ -46,6 +46,7 @@ namespace Assets._Scripts
             StMasterInt = ObscuredPrefs.GetInt("Masters");
             // Without a saved rank the player starts as "Newbie" until the count hits 1.
             StPlayerRang = ObscuredPrefs.GetString("PlayerRang", "Newbie");
+            BadgeSprite.spriteName = ObscuredPrefs.GetString("PlayerBadge", BadgeSprite.spriteName);
             TotalScore = ObscuredPrefs.GetDouble("TotalScore");
         }
 
@@ -129,8 +130,9 @@ namespace Assets._Scripts
             // left as it was.
             BadgeSprite.MarkAsChanged();
             // Saved on every call, even when no milestone matched, so the next StatPreload reads
-            // back the latest rank.
+            // back the latest rank and badge.
             ObscuredPrefs.SetString("PlayerRang", StPlayerRang);
+            ObscuredPrefs.SetString("PlayerBadge", BadgeSprite.spriteName);
         }
     } 
 }

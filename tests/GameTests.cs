@@ -147,6 +147,9 @@ namespace Tests
             Assert.Equal(("Taps: 300", "Defeated creatures: 10", "Highscore: 11", "Defeated masters: 11", "Your rank: Warrior"),
                 (scene.Statistics.ClicksLabel.text, scene.Statistics.KillsLabel.text, scene.Statistics.ScoresLabel.text,
                     scene.Statistics.MasterLabel.text, scene.Statistics.RangLabel.text));
+            scene = new Scene();
+            scene.Statistics.View();
+            Assert.Equal(("Your rank: Warrior", "medal_02"), (scene.Statistics.RangLabel.text, scene.Statistics.BadgeSprite.spriteName));
         }
 
         [Fact]
