@@ -81,8 +81,12 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         private static void Set(string key, string value)
         {
             var prefs = Load();
-            prefs[key] = value;
-            File.WriteAllLines(FilePath, prefs.Select(pair => pair.Key + "\t" + pair.Value));
+            // A value set again unchanged, as a drained score's flag is on every frame, is not written.
+            if (prefs.GetValueOrDefault(key) != value)
+            {
+                prefs[key] = value;
+                File.WriteAllLines(FilePath, prefs.Select(pair => pair.Key + "\t" + pair.Value));
+            }
         }
     }
 }
