@@ -225,7 +225,7 @@ else if(PlayerScore <= 0)
 {
 PlayerScore = 0;
 ScoreLabel.text = string.Empty + DoubleToString.NumberCheck(PlayerScore);
-// Once the score is empty, OnClick ignores every tap.
+// Once the score is empty, OnClick ignores every tap until the Master falls.
 MissionStart = true;
 ObscuredPrefs.SetBool("MissionStart", MissionStart);
 }
@@ -353,6 +353,8 @@ EnemyLevelLabel.text = string.Empty + CreatureLevelInt + "/10";
 WaveLabel.text = string.Empty + LevelInt;
 BossBool = false;
 ObscuredPrefs.SetBool("BossEnabled", BossBool);
+MissionStart = false;
+ObscuredPrefs.SetBool("MissionStart", MissionStart);
 }
 else
 {

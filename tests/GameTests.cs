@@ -76,6 +76,10 @@ namespace Tests
             scene.Tap();
             Assert.Equal(10 * 30, (int) scene.Statistics.StClisks);
             Assert.True(hp - scene.Enemy.CurrentHpEnemy < 0.01);
+            // The helpers bring the Master down, and taps count again.
+            scene.Wait(1210);
+            scene.Tap();
+            Assert.Equal(10 * 30 + 1, (int) scene.Statistics.StClisks);
         }
 
         [Fact]
