@@ -116,8 +116,9 @@ namespace Assets._Scripts
                     Debug.Log("The ad was successfully shown.");
 
                     var giveAds = (double) Enemy.PlayerScore;
-                    // The score is multiplied in place, so 150 becomes 300.
+                    // The score is multiplied in place, so 150 becomes 300, and saved.
                     Enemy.PlayerScore = (ObscuredDouble) (_adsMultiplication * giveAds);
+                    ObscuredPrefs.SetDouble("PlayerScore", Enemy.PlayerScore);
                     MenuManager.Mm.AdsDectivated();
                     Debug.Log("Reward");
 

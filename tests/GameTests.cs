@@ -183,6 +183,7 @@ namespace Tests
                 Assert.False(scene.Ads.StoreButton.activeSelf);
                 Assert.Equal("ADS not ready... 60", scene.Ads.RewardLabel.text);
             }
+            Assert.Equal("2", new Scene().Enemy.ScoreLabel.text);
         }
 
         [Fact]
