@@ -25,11 +25,12 @@ namespace Assets._Scripts
 
         public void ShowInterstitial()
         {
-            // If the ad has not loaded yet, nothing is shown. The ad is loaded only once, from
-            // Start.
+            // If the ad has not loaded yet, nothing is shown. Once one is shown, the next is
+            // requested.
             if (interstitial.IsLoaded())
             {
                 interstitial.Show();
+                AdMobInitialization();
             }
         }
     }

@@ -1,5 +1,5 @@
-// Stand-in for AdMob's interstitial: loading always succeeds and showing prints a line. It is not AdMob
-// and shows no ad.
+// Stand-in for AdMob's interstitial: loading always succeeds, showing prints a line and uses up the loaded
+// ad. It is not AdMob and shows no ad.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -29,6 +29,10 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() => loaded;
 
-        public void Show() => Console.WriteLine("Interstitial ad shown: " + adUnitId);
+        public void Show()
+        {
+            Console.WriteLine("Interstitial ad shown: " + adUnitId);
+            loaded = false;
+        }
     }
 }
