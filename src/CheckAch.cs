@@ -1,4 +1,3 @@
-using System;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 
@@ -26,77 +25,77 @@ namespace Assets._Scripts
         {
             // Nothing is reported while the local user is not signed in. No report is kept for a
             // later call, so the next call must report again.
-            if ((Int32) Statistics.St.StMasterInt >= 1 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 1 && Social.localUser.authenticated)
             {
                 // Progress 100.0 marks the achievement as fully unlocked. The result of the
                 // callback is ignored, so a failed report is not retried here.
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_1", 100.0, success => { });
             }
-            if ((Int32)Statistics.St.StMasterInt >= 10 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 10 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_2", 100.0, success => { });
             }
-            if ((Int32)Statistics.St.StMasterInt >= 100 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 100 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_3", 100.0, success => { });
             }
-            if ((Int32)Statistics.St.StMasterInt >= 250 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 250 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_4", 100.0, success => { });
             }
-            if ((Int32) Statistics.St.StMasterInt>= 400 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt>= 400 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_5", 100.0, success => { });
             }
-            if ((Int32) Statistics.St.StMasterInt >= 500 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 500 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_6", 100.0, success => { });
             }
-            if ((Int32)Statistics.St.StMasterInt >= 600 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 600 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_7", 100.0, success => { });
             }
-            if ((Int32)Statistics.St.StMasterInt >= 700 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 700 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_8", 100.0, success => { });
             }
-            if ((Int32)Statistics.St.StMasterInt >= 800 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 800 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_9", 100.0, success => { });
             }
-            if ((Int32)Statistics.St.StMasterInt >= 1000 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 1000 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_10", 100.0, success => { });
             }
-            if ((Int32)Statistics.St.StMasterInt >= 1250 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 1250 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_11", 100.0, success => { });
             }
-            if ((Int32)Statistics.St.StMasterInt >= 1500 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 1500 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_12", 100.0, success => { });
             }
-            if ((Int32)Statistics.St.StMasterInt >= 1750 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 1750 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_13", 100.0, success => { });
             }
-            if ((Int32)Statistics.St.StMasterInt >= 2000 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 2000 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_14", 100.0, success => { });
             }
-            if ((Int32)Statistics.St.StMasterInt >= 2250 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 2250 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_15", 100.0, success => { });
             }
-            if ((Int32)Statistics.St.StMasterInt >= 2500 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 2500 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_16", 100.0, success => { });
             }
-            if ((Int32)Statistics.St.StMasterInt >= 2750 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 2750 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_17", 100.0, success => { });
             }
-            if ((Int32)Statistics.St.StMasterInt >= 3000 && Social.localUser.authenticated)
+            if (Statistics.St.StMasterInt >= 3000 && Social.localUser.authenticated)
             {
                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_18", 100.0, success => { });
             }
@@ -106,7 +105,7 @@ namespace Assets._Scripts
         {
             // The leaderboard score is kills plus StMasterInt. For example, 40 kills and 250 gives
             // 290.
-            var leaderMoney = (Int32)Statistics.St.StKills + (Int32)Statistics.St.StMasterInt;
+            var leaderMoney = Statistics.St.StKills + Statistics.St.StMasterInt;
             Debug.Log(leaderMoney);
             // The sum is logged even when signed out, but it is only submitted when the user is
             // authenticated.
