@@ -74,9 +74,9 @@ namespace Assets._Scripts
                 // 150 and multiplier 2 it shows 150, and the score becomes 300 once the ad
                 // finishes.
                 RewardLabel.text = "Play ADS for: " +
-                                   DoubleToString.NumberCheck((double) Enemy.PlayerScore *
+                                   DoubleToString.NumberCheck(Enemy.PlayerScore *
                                                               _adsMultiplication -
-                                                              (double) Enemy.PlayerScore);
+                                                              Enemy.PlayerScore);
             }
             else if (Advertisement.IsReady() && !_isAdsReady)
             {
@@ -116,9 +116,8 @@ namespace Assets._Scripts
                 case ShowResult.Finished:
                     Debug.Log("The ad was successfully shown.");
 
-                    var giveAds = (double) Enemy.PlayerScore;
                     // The score is multiplied in place, so 150 becomes 300, and saved.
-                    Enemy.PlayerScore = (ObscuredDouble) (_adsMultiplication * giveAds);
+                    Enemy.PlayerScore = _adsMultiplication * Enemy.PlayerScore;
                     ObscuredPrefs.SetDouble("PlayerScore", Enemy.PlayerScore);
                     MenuManager.Mm.AdsDectivated();
                     Debug.Log("Reward");
