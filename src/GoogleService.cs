@@ -12,7 +12,7 @@ public static GoogleService GoPlSer;
 /// <summary>
 /// The sign-in result is ignored.
 /// </summary>
-private static System.Action<bool> Po = (bool succes) => {
+private static System.Action<bool> SignInCallback = (bool succes) => {
 return; };
 public void Awake()
 {
@@ -56,7 +56,7 @@ SighIn();
 }
 public void SighIn()
 {
-Social.localUser.Authenticate(Po);
+Social.localUser.Authenticate(SignInCallback);
 }
 }
 }
