@@ -105,13 +105,13 @@ namespace Assets._Scripts
         {
             // The leaderboard score is kills plus StMasterInt. For example, 40 kills and 250 gives
             // 290.
-            var leaderMoney = Statistics.St.StKills + Statistics.St.StMasterInt;
-            Debug.Log(leaderMoney);
+            var leaderScore = Statistics.St.StKills + Statistics.St.StMasterInt;
+            Debug.Log(leaderScore);
             // The sum is logged even when signed out, but it is only submitted when the user is
             // authenticated.
             if (Social.localUser.authenticated)
             {
-                Social.ReportScore(leaderMoney, "YOUR_LEADERBOARD_ID",
+                Social.ReportScore(leaderScore, "YOUR_LEADERBOARD_ID",
                     success => { });
             }
         }
